@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Collection view of skin items.
+/// </summary>
+public class SkinCollectionView : CollectionView<SkinItem>
+{
+
+}
