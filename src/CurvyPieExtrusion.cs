@@ -159,13 +159,12 @@ public class CurvyPieExtrusion : Stage
     
 
     /// <summary>
-    /// The second argument goes into To unchanged, so it is treated as an end position, not as a
-    /// length added to from.
+    /// The slice runs from from to from + length.
     /// </summary>
     public void SetRange(float from, float length)
     {
         this.ShapeExtrusion.From = from;
-        this.ShapeExtrusion.To = length;
+        this.ShapeExtrusion.To = from + length;
     }
 
     public void StartDisappear()

@@ -163,6 +163,12 @@ public class GameSkinItemBase : MonoBehaviour
         }
     }
 
+    // The lock state that the scene sets shows from the start.
+    void Start()
+    {
+        this.Refresh();
+    }
+
     void Update()
     {
         this.FlashingBorder();

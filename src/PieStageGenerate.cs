@@ -200,8 +200,8 @@ public class PieStageGenerate : StageGenerate
             if (i < count)
             {
                 var gap = 0.1f;
-                // Computed, but SetRange gets gap rather than this value. For example, with count
-                // 3: length is (1 - 0.3) / 3 ≈ 0.233, so the starts are 0, 0.333 and 0.667.
+                // For example, with count 3: length is (1 - 0.3) / 3 ≈ 0.233, so the starts are 0,
+                // 0.333 and 0.667.
                 var extrusionLength = (1f - count * gap) / count;
                 var from = i * (extrusionLength + gap);
                 var to = from + gap;
@@ -209,7 +209,7 @@ public class PieStageGenerate : StageGenerate
                 // A fresh material each time clears any disappearing material left from the last
                 // use.
                 pies[i].SetMat(this.pieMat, this.pieMatColorName);
-                pies[i].SetRange(from, gap);
+                pies[i].SetRange(from, extrusionLength);
 
                 var lifeIndex = int.Parse(Prize.Roulette(prizes));
                 pies[i].EnableColliders();

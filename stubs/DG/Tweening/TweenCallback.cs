@@ -1,0 +1,7 @@
+// Stand-in for DOTween's TweenCallback.
+namespace DG.Tweening;
+
+/// <summary>
+/// Called when a tween ends.
+/// </summary>
+public delegate void TweenCallback();
