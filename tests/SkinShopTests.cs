@@ -53,7 +53,8 @@ public class SkinShopTests
 
         striped.Unlock();
         Assert.Same(striped, unlocked);
-        Assert.Null(GameScene.ShownLabel(striped) ?? (object)striped.GetSkinItemPreview());
+        Assert.Null(GameScene.ShownLabel(striped));
+        Assert.Null(striped.GetSkinItemPreview());
         Click(striped);
         Assert.True(striped.GetComponent<SkinItem>().Selected);
         Assert.False(ball.GetComponent<SkinItem>().Selected || ball.transform.Find("Checked").gameObject.activeSelf);
