@@ -19,8 +19,9 @@ public class CurvyGenerator : MonoBehaviour
     {
         var module = new GameObject(typeof(T).Name);
         module.transform.Link(this.transform);
-        this.modules.Add(module.AddComponent<T>());
-        return (T)this.modules[this.modules.Count - 1];
+        var added = module.AddComponent<T>();
+        this.modules.Add(added);
+        return added;
     }
 
     /// <summary>
