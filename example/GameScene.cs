@@ -110,6 +110,16 @@ public class GameScene
         return Children(item.transform).FirstOrDefault(child => child.name.StartsWith("LockLabel") && child.gameObject.activeSelf)?.name;
     }
 
+    public static List<CurvyPieExtrusion> ShownPies(PieStageGenerate stage)
+    {
+        return stage.GetComponent<PieSpline>().Pies.Where(pie => pie.gameObject.activeSelf).ToList();
+    }
+
+    public static Color Colour(CurvyPieExtrusion pie)
+    {
+        return pie.VolumeCaps.StartMaterial.GetColor(PieColor);
+    }
+
     public static IEnumerable<Transform> Children(Transform parent)
     {
         return Enumerable.Range(0, parent.childCount).Select(parent.GetChild);

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,9 +19,9 @@ public static class Program
         {
             var coin = stage.GetComponentInChildren<Coin>() != null ? ", coin" : string.Empty;
             Console.WriteLine($"Stage level {stage.level}, y {stage.transform.position.y}{coin}");
-            foreach (var pie in stage.GetComponent<PieSpline>().Pies.Where(pie => pie.gameObject.activeSelf))
+            foreach (var pie in GameScene.ShownPies(stage))
             {
-                var color = pie.VolumeCaps.StartMaterial.GetColor(GameScene.PieColor);
+                var color = GameScene.Colour(pie);
                 Console.WriteLine($"  slice From {pie.ShapeExtrusion.From:0.###} To {pie.ShapeExtrusion.To:0.###}, hit points {pie.HP}, colour ({color.r}, {color.g}, {color.b}, {color.a})");
             }
         }

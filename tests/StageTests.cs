@@ -63,20 +63,20 @@ public class StageTests
         GameScene.Run(1.1f);
 
         var stages = scene.ActiveStages();
-        var first = ShownPies(stages[0]).Single();
+        var first = GameScene.ShownPies(stages[0]).Single();
         Assert.Equal((0.6f, 0.9f, -1), (first.ShapeExtrusion.From, MathF.Round(first.ShapeExtrusion.To, 4), first.HP));
         Assert.Null(stages[0].GetComponentInChildren<Coin>());
         var counts = new HashSet<int>();
         var coins = 0;
         foreach (var stage in stages.Skip(1))
         {
-            var pies = ShownPies(stage);
+            var pies = GameScene.ShownPies(stage);
             counts.Add(pies.Count);
             for (var i = 0; i < pies.Count; i++)
             {
                 Assert.Equal((float)i / pies.Count, pies[i].ShapeExtrusion.From, 4);
                 Assert.Equal(pies[i].ShapeExtrusion.From + (1 - 0.1f * pies.Count) / pies.Count, pies[i].ShapeExtrusion.To, 4);
-                Assert.Equal(GameScene.PieColors[Array.IndexOf(GameScene.PieLifes, pies[i].HP)], Colour(pies[i]));
+                Assert.Equal(GameScene.PieColors[Array.IndexOf(GameScene.PieLifes, pies[i].HP)], GameScene.Colour(pies[i]));
             }
             if (stage.GetComponentInChildren<Coin>() != null)
             {
@@ -94,8 +94,8 @@ public class StageTests
     {
         var scene = GameScene.Load();
         Time.RunFrame(0);
-        var pie = ShownPies(scene.ActiveStages()[1])[0];
-        var noLives = ShownPies(scene.ActiveStages()[0])[0];
+        var pie = GameScene.ShownPies(scene.ActiveStages()[1])[0];
+        var noLives = GameScene.ShownPies(scene.ActiveStages()[0])[0];
         pie.HP = 2;
         var footStep = PlaceFootStep(scene, pie);
         GameScene.Run(0.6f);
@@ -106,7 +106,7 @@ public class StageTests
         noLives.gameObject.SendMessage("OnPlayerStand");
         GameScene.Run(0.6f);
         Assert.Equal((1, -1), (pie.HP, noLives.HP));
-        Assert.Equal(GameScene.PieColors[1], Colour(pie));
+        Assert.Equal(GameScene.PieColors[1], GameScene.Colour(pie));
 
         pie.gameObject.SendMessage("OnPlayerStand");
         Assert.Equal((0, CGColliderEnum.None, CGColliderEnum.None), (pie.HP, pie.MeshCaps.Collider, pie.MeshSurface.Collider));
@@ -124,7 +124,7 @@ public class StageTests
         var scene = GameScene.Load();
         Time.RunFrame(0);
         var stages = scene.ActiveStages();
-        var footStep = PlaceFootStep(scene, ShownPies(stages[0])[0]);
+        var footStep = PlaceFootStep(scene, GameScene.ShownPies(stages[0])[0]);
 
         scene.DeathArea.localPosition = new Vector3(0, -5, 0);
         Time.RunFrame(0);
@@ -147,7 +147,7 @@ public class StageTests
     {
         var scene = GameScene.Load();
         Time.RunFrame(0);
-        var pie = ShownPies(scene.ActiveStages()[0])[0];
+        var pie = GameScene.ShownPies(scene.ActiveStages()[0])[0];
         var stdout = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
@@ -170,16 +170,6 @@ public class StageTests
     {
         var prizes = new List<Prize> { new Prize { Key = "0", Poll = 0 }, new Prize { Key = "1", Poll = 1 }, new Prize { Key = "2", Poll = 1 } };
         Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, 200).Select(i => Prize.Roulette(prizes)).Distinct().Order());
-    }
-
-    private static List<CurvyPieExtrusion> ShownPies(PieStageGenerate stage)
-    {
-        return stage.GetComponent<PieSpline>().Pies.Where(pie => pie.gameObject.activeSelf).ToList();
-    }
-
-    private static Color Colour(CurvyPieExtrusion pie)
-    {
-        return pie.VolumeCaps.StartMaterial.GetColor(GameScene.PieColor);
     }
 
     /// <summary>

@@ -47,10 +47,9 @@ public class MonoBehaviour : Component
 
     private static MethodInfo Find(Type type, string methodName)
     {
-        var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         for (; type != null; type = type.BaseType)
         {
-            foreach (var method in type.GetMethods(flags))
+            foreach (var method in type.GetMethods(Declared))
             {
                 if (method.Name == methodName && method.GetParameters().Length <= 1)
                 {

@@ -9,6 +9,11 @@ namespace UnityEngine;
 /// </summary>
 public class Object
 {
+    /// <summary>
+    /// Instance members of one class, at any access level; base classes are walked one by one.
+    /// </summary>
+    internal const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
     public virtual string name
     {
         get; set;
@@ -70,10 +75,9 @@ public class Object
 
     private static void CopyFields(Object original, Object copy, Dictionary<Object, Object> copies)
     {
-        var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         for (var type = original.GetType(); type != null; type = type.BaseType)
         {
-            foreach (var field in type.GetFields(flags))
+            foreach (var field in type.GetFields(Declared))
             {
                 if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
                 {
