@@ -113,11 +113,15 @@ public class CurvyPieExtrusion : Stage
 
     /// <summary>
     /// Each slice gets its own material copy, so tweening one slice's colour leaves the shared
-    /// material and the other slices alone.
+    /// material and the other slices alone; the copy it replaces is destroyed.
     /// </summary>
     public void SetMat(Material mat, string matColorName)
     {
         this.pieMatColorName = matColorName;
+        if (this.pieMat != null)
+        {
+            Destroy(this.pieMat);
+        }
         this.pieMat = new Material(mat);
 
         this.VolumeSurface.SetMaterial(0, this.pieMat);
@@ -176,6 +180,8 @@ public class CurvyPieExtrusion : Stage
         var disappearingMat = new Material(this.StageGenerate.PieDisappearingMat);
         disappearingMat.SetColor(this.StageGenerate.PieDisappearingMatColorName, originMatColor);
         this.SetMat(disappearingMat, this.StageGenerate.PieDisappearingMatColorName);
+        // SetMat keeps its own copy, so this one is no longer needed.
+        Destroy(disappearingMat);
 
         // disable collider from now
         this.MeshCaps.Collider = CGColliderEnum.None;

@@ -42,12 +42,17 @@ public class Object
         return copy;
     }
 
+    /// <summary>
+    /// A material holds nothing of the engine's here, so only a GameObject is taken down.
+    /// </summary>
     public static void Destroy(Object obj)
     {
-        var gameObject = (GameObject)obj;
-        gameObject.SetActive(false);
-        gameObject.transform.Link(null);
-        gameObject.Forget();
+        if (obj is GameObject gameObject)
+        {
+            gameObject.SetActive(false);
+            gameObject.transform.Link(null);
+            gameObject.Forget();
+        }
     }
 
     private static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
