@@ -4,7 +4,6 @@ using FluffyUnderware.Curvy.Generator.Modules;
 using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
-using UnityEngine.Events;
 
 
 /// <summary>

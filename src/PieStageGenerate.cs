@@ -204,7 +204,6 @@ public class PieStageGenerate : StageGenerate
                 // 0.333 and 0.667.
                 var extrusionLength = (1f - count * gap) / count;
                 var from = i * (extrusionLength + gap);
-                var to = from + gap;
 
                 // A fresh material each time clears any disappearing material left from the last
                 // use.
