@@ -23,7 +23,7 @@ public class PlayerFootStep : MonoBehaviour, ItemPool<FootStep>.IsItemAvailable
         this.footsteps = new ItemPool<FootStep>(1, 10, this);
     }
 
-    public void SetFoodStepOn(Transform place, Vector3 stepPoint)
+    public void SetFootStepOn(Transform place, Vector3 stepPoint)
     {
         var footstep = this.footsteps.GetAvailableItem(0);
         if (footstep == null)

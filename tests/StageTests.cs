@@ -178,7 +178,7 @@ public class StageTests
     private static FootStep PlaceFootStep(GameScene scene, CurvyPieExtrusion pie)
     {
         var visible = VisibleFootSteps(pie);
-        scene.Main.GetComponentInChildren<PlayerFootStep>().SetFoodStepOn(pie.transform, new Vector3(1, 3.8f, 2));
+        scene.Main.GetComponentInChildren<PlayerFootStep>().SetFootStepOn(pie.transform, new Vector3(1, 3.8f, 2));
         return VisibleFootSteps(pie).Except(visible).Single();
     }
 
